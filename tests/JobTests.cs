@@ -63,6 +63,32 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void FoundSlotOpensItsOwnNoteAndBlocksTheNotebook() {
+		Frame(KeyCode.Escape);
+		Frame(KeyCode.None, 300, 300);
+		string drawn = Frame();
+		Assert.Contains("Box Note ", drawn);
+		Assert.Contains("Label Note01 ", drawn);
+		Frame(KeyCode.Escape);
+		Assert.Equal(0f, Time.timeScale);
+		Frame(KeyCode.None, 900, 300);
+		Assert.Contains("Label Note01 ", Frame());
+		Frame(KeyCode.None, 1650, 150);
+		Assert.Contains("Box Notebook Inventory", Frame());
+	}
+
+	[Fact]
+	public void ViewerXClosesTheNoteAndGivesEscapeBack() {
+		Frame(KeyCode.Escape);
+		Frame(KeyCode.None, 900, 300);
+		Assert.Contains("Label Note03 ", Frame());
+		Frame(KeyCode.None, 1245, 190);
+		Assert.DoesNotContain("Box Note ", Frame());
+		Frame(KeyCode.Escape);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
 	public void PickupSpinsAndStandsStillWhilePaused() {
 		Frame();
 		Frame();
