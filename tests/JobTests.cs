@@ -42,6 +42,7 @@ public class JobTests {
 		Frame(KeyCode.Escape);
 		Frame(KeyCode.None, 300, 925);
 		Assert.Equal("Start Menu", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
