@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// The jobs of shared/jobs.md, in the scene that the example builds, with notes 0 and 2 found.
+// One test for each job of the notebook, the viewer and the pickup, in the scene that the example builds, with notes 0 and 2 found.
 public class JobTests {
 	readonly StringWriter screen = new StringWriter();
 	readonly Transform pickup;
